@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Both Start and Update are empty, so this component adds no behaviour.
+/// </summary>
+public class panellevel : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}
