@@ -31,17 +31,17 @@ public class GamePlay : MonoBehaviour {
             transform.GetComponent<AudioSource>().mute = false;
         }
         // Level is stored as a string and parsed each time; a missing or non-numeric value makes
-        // int.Parse throw. Levels up to 4 use texture 0, 6-9 texture 1, 11-14 texture 2, and 5, 10
-        // and 15 upward use texture 3.
+        // int.Parse throw. Levels up to 4 use texture 0, 5-9 texture 1, 10-14 texture 2, and 15
+        // upward texture 3.
         if (int.Parse(PlayerPrefs.GetString("Level")) < 5)
         {
             Ground.GetComponent<Renderer>().material.mainTexture = groundTextures[0];
         }
-        else if (int.Parse(PlayerPrefs.GetString("Level")) > 5 && int.Parse(PlayerPrefs.GetString("Level")) < 10)
+        else if (int.Parse(PlayerPrefs.GetString("Level")) >= 5 && int.Parse(PlayerPrefs.GetString("Level")) < 10)
         {
             Ground.GetComponent<Renderer>().material.mainTexture = groundTextures[1];
         }
-        else if(int.Parse(PlayerPrefs.GetString("Level")) > 10 && int.Parse(PlayerPrefs.GetString("Level")) < 15)
+        else if(int.Parse(PlayerPrefs.GetString("Level")) >= 10 && int.Parse(PlayerPrefs.GetString("Level")) < 15)
         {
             Ground.GetComponent<Renderer>().material.mainTexture = groundTextures[2];
         }
