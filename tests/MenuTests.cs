@@ -236,6 +236,7 @@ public class MenuTests : SceneTest
     public void BannerIsRequestedAtTheBottomLeftAfterTheSdkStarts()
     {
         int before = BannerView.loaded.Count;
+        MobileAds.appId = null;
         Open(0);
         Engine.Run(0.02f);
         Assert.Equal("YOUR_ADMOB_APP_ID", MobileAds.appId);
