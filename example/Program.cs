@@ -63,9 +63,9 @@ Show($"Help after 3 s: shown {game.HelpGameObjects[0].activeSelf}");
 
 var car = GameObject.FindGameObjectWithTag("car");
 var hits = car.GetComponent<hitsController>();
-foreach (var other in new[] { game.Ground, GameObject.FindGameObjectWithTag("Destination"), null, null, null })
+var barrier = game.transform.parent.Find("Barrier").gameObject;
+foreach (var obstacle in new[] { game.Ground, GameObject.FindGameObjectWithTag("Destination"), barrier, barrier, barrier })
 {
-    var obstacle = other ?? game.transform.parent.Find("Barrier").gameObject;
     car.SendMessage("OnCollisionEnter", new Collision(obstacle));
     Show($"Car hits {obstacle.name}: hits left {hits.hits.text}, fail panel {hits.panelfail.activeSelf}, frozen {car.GetComponent<Rigidbody>().isKinematic}");
 }
