@@ -19,4 +19,10 @@ public class AdManager : MonoBehaviour {
         bannerView.LoadAd(request);
 
     }
+    // The banner is native and outlives the scene: released here so each menu load leaves only its own.
+    private void OnDestroy()
+    {
+        if (bannerView != null)
+            bannerView.Destroy();
+    }
 }

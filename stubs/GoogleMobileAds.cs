@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api): it serves no ad; it keeps the app
-// id it was given and each banner loaded, where a host can read them, and prints a line for each.
+// id it was given and each banner loaded, marked once destroyed, where a host can read them, and prints a line for each.
 using System;
 using System.Collections.Generic;
 
@@ -34,6 +34,7 @@ namespace GoogleMobileAds.Api
         public readonly string adUnitId;
         public readonly AdSize size;
         public readonly AdPosition position;
+        public bool destroyed;
 
         public BannerView(string adUnitId, AdSize size, AdPosition position) => (this.adUnitId, this.size, this.position) = (adUnitId, size, position);
 
@@ -41,6 +42,12 @@ namespace GoogleMobileAds.Api
         {
             loaded.Add(this);
             Console.WriteLine($"Banner {adUnitId} loaded: {size} at {position} (none is shown)");
+        }
+
+        public void Destroy()
+        {
+            destroyed = true;
+            Console.WriteLine($"Banner {adUnitId} destroyed");
         }
     }
 }

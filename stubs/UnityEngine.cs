@@ -17,7 +17,7 @@ namespace UnityEngine
 
         public static implicit operator bool(Object o) => o != null && !o.destroyed;
 
-        /// <summary>The object leaves the scene with its children, and their coroutines end.</summary>
+        /// <summary>The object leaves the scene with its children, their coroutines end and OnDestroy runs.</summary>
         public static void Destroy(GameObject g)
         {
             g.transform.SetParent(null);
@@ -25,10 +25,11 @@ namespace UnityEngine
             {
                 d.destroyed = true;
                 Engine.objects.Remove(d);
-                foreach (var c in d.components)
+                foreach (var c in d.components.Where(c => !c.destroyed))
                 {
                     c.destroyed = true;
                     (c as MonoBehaviour)?.StopAllCoroutines();
+                    (c as MonoBehaviour)?.Call("OnDestroy");
                 }
             }
         }
