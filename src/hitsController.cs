@@ -4,12 +4,12 @@ using UnityEngine.UI;
 public class hitsController : MonoBehaviour {
 
     public GameObject panelfail;
-    int hitsTaken = 3;
+    int hitsLeft = 3;
     public Text hits;
 
 	// Use this for initialization
 	void Start () {
-        hits.text = hitsTaken.ToString();
+        hits.text = hitsLeft.ToString();
 	}
 	
 	// Update is called once per frame
@@ -17,16 +17,16 @@ public class hitsController : MonoBehaviour {
 		
 	}
 
-    void OnCollisionEnter(Collision ball)
+    void OnCollisionEnter(Collision col)
     {
         // Contacts with the Destination tag or the object named exactly Ground cost no hit.
-        if (ball.gameObject.tag != "Destination" && ball.gameObject.name != "Ground")
+        if (col.gameObject.tag != "Destination" && col.gameObject.name != "Ground")
         {
-            hitsTaken--;
-            hits.text = hitsTaken.ToString();
+            hitsLeft--;
+            hits.text = hitsLeft.ToString();
         }
         // Equality check, so the fail panel and car freeze fire once, when the count reaches zero.
-        if (hitsTaken == 0)
+        if (hitsLeft == 0)
         {
             panelfail.SetActive(true);
             GameObject.FindGameObjectWithTag("car").GetComponent<Rigidbody>().isKinematic = true;
