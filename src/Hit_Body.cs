@@ -7,7 +7,7 @@ public class Hit_Body : AS_BulletHiter {
 		if(RootObject.GetComponent<Status1>())
 		{		
 			// Integer Random.Range excludes its max, so the reaction is 0 or 1, never 2.
-			RootObject.GetComponent<Status1>().ApplyDamage((float)bullet.Damage, bullet.transform.forward * bullet.HitForce, UnityEngine.Random.Range(0,2));
+			RootObject.GetComponent<Status1>().ApplyDamage(bullet.Damage, bullet.transform.forward * bullet.HitForce, UnityEngine.Random.Range(0,2));
 		}
 		
 		AddAudio(hit.point);

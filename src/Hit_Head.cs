@@ -9,7 +9,7 @@ public class Hit_Head : AS_BulletHiter {
 		if(RootObject.GetComponent<Status1>())
 		{		
 			// Triple damage (10 becomes 30) and reaction 2, which body hits never roll.
-			RootObject.GetComponent<Status1>().ApplyDamage((float)(bullet.Damage*3), bullet.transform.forward * bullet.HitForce, 2);
+			RootObject.GetComponent<Status1>().ApplyDamage(bullet.Damage*3, bullet.transform.forward * bullet.HitForce, 2);
 		}
 		
 		AddAudio(hit.point);
